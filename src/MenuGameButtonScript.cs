@@ -42,4 +42,22 @@ public class MenuGameButtonScript : MonoBehaviour
             icon.StopAnim();
         }
     }
+
+    /// <summary>
+    /// Opens the mode's instructions the first time, else its game at this button's difficulty.
+    /// </summary>
+    public void OnButtonPressed()
+    {
+        AudioManager.instance.PlayButtonClickSound();
+        GameMode mode = (GameMode)gameMode;
+        if (PlayerPrefs.GetInt("HasPlayed" + mode, 0) == 0)
+        {
+            Obderex_GameController.instance.LoadInstructions(mode, false);
+        }
+        else
+        {
+            Obderex_GameController.instance.LoadGameplay(mode, difficulty);
+            GamePlay.GamePlayMode = mode;
+        }
+    }
 }

@@ -42,6 +42,7 @@ public class MenuScript : MonoBehaviour {
         ModesUnlockedScriptInstance.MainMenuButtonIntroAnims();
 
         gameObject.GetComponent<MenuModesUnlockedScript>().Setup();
+        gameObject.GetComponent<MenuModesUnlockedScript>().HideLockedDifficulties();
         gameObject.GetComponent<MenuModesUnlockedScript>().UpdateModeUnlocks();
         ProgressScript.instance.CheckForProgress();
 
