@@ -209,13 +209,19 @@ namespace UnityEngine
         /// no CanvasGroup above it has interactable off. Returns whether the click went through.</summary>
         public static bool Click(Button button)
         {
+            if (!CanClick(button)) return false;
+            button.onClick.Invoke();
+            return true;
+        }
+
+        public static bool CanClick(Button button)
+        {
             if (button == null || !button.gameObject.activeInHierarchy || !button.enabled || !button.interactable) return false;
             for (var t = button.transform; t != null; t = t.parent)
             {
                 var group = t.gameObject.GetComponent<CanvasGroup>();
                 if (group != null && !group.interactable) return false;
             }
-            button.onClick.Invoke();
             return true;
         }
 
