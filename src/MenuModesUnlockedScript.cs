@@ -570,6 +570,8 @@ public class MenuModesUnlockedScript : MonoBehaviour {
     public void ResetHighscores() {
         ProgressScript.instance.ResetHighscores();
         ProgressScript.instance.CheckForProgress();
+        // Pages follow the new count first, so the next unlock label's page is shown.
+        HideLockedDifficulties();
         UpdateModeUnlocks();
     }
 
@@ -578,12 +580,16 @@ public class MenuModesUnlockedScript : MonoBehaviour {
         // scores.
         ProgressScript.instance.IncrementHighscores(25);
         ProgressScript.instance.CheckForProgress();
+        // Pages follow the new count first, so the next unlock label's page is shown.
+        HideLockedDifficulties();
         UpdateModeUnlocks();
     }
 
     public void DecrementHighscores() {
         ProgressScript.instance.DecrementHighscores(25);
         ProgressScript.instance.CheckForProgress();
+        // Pages follow the new count first, so the next unlock label's page is shown.
+        HideLockedDifficulties();
         UpdateModeUnlocks();
     }
 

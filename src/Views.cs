@@ -124,16 +124,19 @@ public static class Views
         string[] pages = { "easyModeObjects", "medModeObjects", "hardModeObjects", "advModeObjects", "mastModeObjects", "wizModeObjects" };
         string[] columns = { "squares", "borders", "hexa", "bombs", "timer" };
         IconAnimScipt.AnimType[] anims = { IconAnimScipt.AnimType.PULSE, IconAnimScipt.AnimType.SHAKE, IconAnimScipt.AnimType.SPIN, IconAnimScipt.AnimType.PUNCH, IconAnimScipt.AnimType.PULSE };
+        GameObject page = null;
         for (int tier = 0; tier < 6; tier++)
         {
             string suffix = tier == 0 ? "" : (tier + 1).ToString();
-            GameObject page = Bind(modes, UI(pages[tier], content));
+            GameObject previousPage = page;
+            page = Bind(modes, UI(pages[tier], content));
             for (int column = 0; column < 5; column++)
             {
-                // Each unlock label stands before the mode it unlocks; the first mode has none.
+                // Each unlock label stands before the mode it unlocks, a tier's squares label on the
+                // page before; the first mode has none.
                 if (column + tier > 0)
                 {
-                    GameObject unlock = Bind(modes, UI(columns[column] + "Unlock" + suffix, page));
+                    GameObject unlock = Bind(modes, UI(columns[column] + "Unlock" + suffix, column == 0 ? previousPage : page));
                     unlock.AddComponent<CanvasGroup>();
                     Label("unlockText", unlock);
                     modes.unlockLabels.Add(unlock);
@@ -146,7 +149,7 @@ public static class Views
             modes.paginationIcons[tier] = Picture("paginationIcon" + (tier + 1), mainScreen);
         }
 
-        GameObject debugMenu = Bind(menu, UI("DebugMenu", root));
+        GameObject debugMenu = Bind(menu, UI("DebugMenu", mainScreen));
         Button("ResetHighscores", debugMenu, modes);
         Button("IncrementHighscores", debugMenu, modes);
         Button("DecrementHighscores", debugMenu, modes);
