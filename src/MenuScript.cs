@@ -35,6 +35,7 @@ public class MenuScript : MonoBehaviour {
         backButton.SetActive(true);
         startScreen.SetActive(false);
         MainMenuManager.instance.inMainMenu = true;
+        Obderex_SettingsMenu.instance.HideOpenSettingsButton();
 
         // Reset comes before the intro so ScaleFrom captures the resting scale rather than a value
         // from a tween in progress.
@@ -73,6 +74,7 @@ public class MenuScript : MonoBehaviour {
         startScreen.SetActive(true);
         gameObject.GetComponent<StartScreen>().UpdateProgress();
         MainMenuManager.instance.inMainMenu = false;
+        Obderex_SettingsMenu.instance.ShowOpenSettingsButton();
     }
 
     public void StartDailyChallenge() {
