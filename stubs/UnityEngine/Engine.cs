@@ -18,6 +18,7 @@ namespace UnityEngine
         static readonly List<Object> destroyQueue = new List<Object>();
         internal static readonly List<string> guiLabels = new List<string>();
         internal static bool buildingAsset;
+        static bool inFrame;
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
         /// <summary>The labels that GUI.Label drew in the last frame.</summary>
@@ -172,7 +173,8 @@ namespace UnityEngine
                 co.stopped = true;
                 return;
             }
-            co.startFrame = Time.frameCount;
+            // A coroutine started between frames (by a tap) belongs to the frame that follows.
+            co.startFrame = inFrame ? Time.frameCount : Time.frameCount + 1;
             co.resumeAt = co.routine.Current is WaitForSeconds w ? Time.now + w.seconds : 0;
         }
 
@@ -182,6 +184,7 @@ namespace UnityEngine
             Time.deltaTime = seconds * Time.timeScale;
             Time.now += Time.deltaTime;
             Time.frameCount++;
+            inFrame = true;
             for (Behaviour b; (b = behaviours.FirstOrDefault(x => x.live && !x.started)) != null;)
             {
                 b.started = true;
@@ -203,6 +206,7 @@ namespace UnityEngine
                 DestroyNow(next);
             }
             Input.buttonsDown.Clear();
+            inFrame = false;
         }
 
         /// <summary>Clicks a button as a tap would: only when it is active, enabled, interactable and
