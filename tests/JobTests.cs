@@ -40,6 +40,30 @@ public abstract class GameWorld : World
     protected static float Blur() => Find("BlurBackground").GetComponent<Image>().material.GetFloat("_Size");
 
     protected static string Sprite(string name) => Find(name).GetComponent<Image>().sprite.name;
+
+    /// <summary>The pause and settings overlays' shared buttons: reset no-ads and remove ads (unpaid).</summary>
+    protected void NoAdsButtonsWork()
+    {
+        Assert.False(Shown("removeAdsButton"));
+        Click("ResetNoAds");
+        Assert.Equal(0, PlayerPrefs.GetInt("noads"));
+        Click("removeAdsButton");
+        Assert.Contains("Purchase Failed", Output);
+    }
+
+    /// <summary>The overlays' rate, Facebook and share links, and sound off.</summary>
+    protected void LinkAndSoundButtonsWork()
+    {
+        Click("Rate");
+        Click("Facebook");
+        Click("Share");
+        Assert.Contains(StoreUrl, Output);
+        Assert.Contains("OpenURL: https://www.facebook.com/ExampleStudio/", Output);
+        Assert.Contains("Share: Check out Bloxy!", Output);
+        Click("ToggleSound");
+        Assert.False(AudioManager.instance.isSoundEnabled);
+        Assert.Equal("SoundOff", Sprite("SoundToggleImage"));
+    }
 }
 
 public class JobTests : GameWorld
@@ -190,20 +214,8 @@ public class JobTests : GameWorld
         Assert.True(Shown("PauseMenuObject"));
         Assert.Equal(0.7f, Blur(), 1);
         Assert.False(AppLovin.IsBannerShown);
-        Assert.False(Shown("removeAdsButton"));
-        Click("ResetNoAds");
-        Assert.Equal(0, PlayerPrefs.GetInt("noads"));
-        Click("removeAdsButton");
-        Assert.Contains("Purchase Failed", Output);
-        Click("Rate");
-        Click("Facebook");
-        Click("Share");
-        Assert.Contains(StoreUrl, Output);
-        Assert.Contains("OpenURL: https://www.facebook.com/ExampleStudio/", Output);
-        Assert.Contains("Share: Check out Bloxy!", Output);
-        Click("ToggleSound");
-        Assert.False(AudioManager.instance.isSoundEnabled);
-        Assert.Equal("SoundOff", Sprite("SoundToggleImage"));
+        NoAdsButtonsWork();
+        LinkAndSoundButtonsWork();
         Click("ReturnToPlay");
         Wait(1.2f);
         Assert.False(GamePlay.instance.isGamePaused);
@@ -233,22 +245,10 @@ public class JobTests : GameWorld
         Wait(1);
         Assert.True(Shown("SettingsMenuObject"));
         Assert.Equal(0.7f, Blur(), 1);
-        Assert.False(Shown("removeAdsButton"));
-        Click("ResetNoAds");
-        Assert.Equal(0, PlayerPrefs.GetInt("noads"));
-        Click("removeAdsButton");
-        Assert.Contains("Purchase Failed", Output);
+        NoAdsButtonsWork();
         Click("restorePurchasesButton");
         Assert.Contains("RestorePurchases FAIL. Not supported on this platform", Output);
-        Click("Rate");
-        Click("Facebook");
-        Click("Share");
-        Assert.Contains(StoreUrl, Output);
-        Assert.Contains("OpenURL: https://www.facebook.com/ExampleStudio/", Output);
-        Assert.Contains("Share: Check out Bloxy!", Output);
-        Click("ToggleSound");
-        Assert.False(AudioManager.instance.isSoundEnabled);
-        Assert.Equal("SoundOff", Sprite("SoundToggleImage"));
+        LinkAndSoundButtonsWork();
         Click("ToggleSound");
         Assert.Equal("SoundOn", Sprite("SoundToggleImage"));
         Click("CloseSettings");
