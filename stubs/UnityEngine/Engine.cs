@@ -77,7 +77,7 @@ namespace UnityEngine
                 Call(b, "Awake");
             }
             bool active = b.gameObject.activeInHierarchy;
-            bool want = active && b.enabled && !b.destroyed;
+            bool want = active && b.enabled;
             if (want && !b.live)
             {
                 b.live = true;
@@ -131,7 +131,6 @@ namespace UnityEngine
                     Call(b, "OnDisable");
                 }
                 if (c is MonoBehaviour m && m.awoken) Call(m, "OnDestroy");
-                c.gameObject.components.Remove(c);
                 Forget(c);
             }
             else obj.destroyed = true;
