@@ -3,14 +3,16 @@ using UnityEngine;
 public class EditorOnly : MonoBehaviour
 {
     private void Awake() {
-        // Hidden on both Awake and every enable, so only ShowOrHideElement or ShowElement can make
-        // it visible.
+        // Hidden on Awake, so only ShowOrHideElement, ShowElement or the controller can make it
+        // visible.
         gameObject.SetActive(false);
     }
 
     private void OnEnable() {
-        // Any re-enable through SetActive(true) hides it again straight away.
-        gameObject.SetActive(false);
+        // A re-enable through SetActive(true) is undone while the controller hides editor-only
+        // elements.
+        if (!EditorOnlyController.instance.ShowEditorOnlyElements)
+            gameObject.SetActive(false);
     }
 
     public void ShowOrHideElement() {

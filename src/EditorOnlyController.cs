@@ -40,7 +40,6 @@ public class EditorOnlyController : MonoBehaviour
 
         foreach (EditorOnly eo in allObjectsInScene)
         {
-            // Re-enabling fires EditorOnly.OnEnable, which deactivates the object again.
             eo.gameObject.SetActive(ShowEditorOnlyElements);
         }
     }

@@ -172,7 +172,7 @@ public class MenuModesUnlockedScript : MonoBehaviour {
         medModeObjects.SetActive(true);
         easyModeObjects.SetActive(true);
 
-        for(int i = 0; i < 5; i++) {
+        for(int i = 0; i < 6; i++) {
             paginationIcons[i].SetActive(true);
         }
 
@@ -607,7 +607,7 @@ public class MenuModesUnlockedScript : MonoBehaviour {
                 if(buttons[x + (5 * y)] != null) {
 
                     iTween.ScaleFrom(buttons[x + (5 * y)], iTween.Hash("name", "introAnim", "scale", Vector3.zero, "time", time, "delay", x * delayBetweenAnims, "easetype", easeType));
-                    FadeInButton(x);
+                    FadeInButton(x + (5 * y));
 
                 }
                 // Label slot 29 doesn't exist because the last mode has no label, so reading it
@@ -621,7 +621,7 @@ public class MenuModesUnlockedScript : MonoBehaviour {
                         // Each label starts half a delay step after its button, so it appears just
                         // after the button it belongs to.
                         iTween.ScaleFrom(unlockLabels[x + (5 * y)], iTween.Hash("name", "introAnim", "scale", Vector3.zero, "time", time, "delay", x * delayBetweenAnims + (delayBetweenAnims * 0.5f), "easetype", easeType));
-                        FadeInLabel(x);
+                        FadeInLabel(x + (5 * y));
 
                     }
 
@@ -643,12 +643,12 @@ public class MenuModesUnlockedScript : MonoBehaviour {
 
         if(buttons[_i].GetComponent<MenuGameButtonScript>().isActive) {
 
-            iTween.ValueTo(buttons[_i], iTween.Hash("name", "introAnim", "from", 0f, "to", 1f, "time", time, "delay", _i * delayBetweenAnims, "easetype", easeType, "onupdate", (System.Action<object>)((newA) => {
+            iTween.ValueTo(buttons[_i], iTween.Hash("name", "introAnim", "from", 0f, "to", 1f, "time", time, "delay", (_i % 5) * delayBetweenAnims, "easetype", easeType, "onupdate", (System.Action<object>)((newA) => {
                 buttons[_i].GetComponent<MenuGameButtonScript>().buttonVisuals.alpha = (float)newA;
             })));
 
         } else {
-            iTween.ValueTo(buttons[_i], iTween.Hash("name", "introAnim", "from", 0.0f, "to", 0.3f, "time", time, "delay", _i * delayBetweenAnims, "easetype", easeType, "onupdate", (System.Action<object>)((newA) => {
+            iTween.ValueTo(buttons[_i], iTween.Hash("name", "introAnim", "from", 0.0f, "to", 0.3f, "time", time, "delay", (_i % 5) * delayBetweenAnims, "easetype", easeType, "onupdate", (System.Action<object>)((newA) => {
                 buttons[_i].GetComponent<MenuGameButtonScript>().buttonVisuals.alpha = (float)newA;
             })));
         }
@@ -662,7 +662,7 @@ public class MenuModesUnlockedScript : MonoBehaviour {
 
     void FadeInLabel(int _i) {
 
-        iTween.ValueTo(unlockLabels[_i], iTween.Hash("name", "introAnim", "from", 0f, "to", 1f, "time", time, "delay", _i * delayBetweenAnims + (delayBetweenAnims * 0.5f), "easetype", easeType, "onupdate", (System.Action<object>)((newA) => {
+        iTween.ValueTo(unlockLabels[_i], iTween.Hash("name", "introAnim", "from", 0f, "to", 1f, "time", time, "delay", (_i % 5) * delayBetweenAnims + (delayBetweenAnims * 0.5f), "easetype", easeType, "onupdate", (System.Action<object>)((newA) => {
             unlockLabels[_i].GetComponent<CanvasGroup>().alpha = (float)newA;
         })));
 

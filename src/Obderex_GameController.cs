@@ -13,6 +13,8 @@ public class Obderex_GameController : MonoBehaviour
         if (instance == null)
         {
             instance = this;
+            // Screen size can't be read while the component is constructed.
+            StartMovePos = Screen.width;
         }
         else
         {
@@ -28,7 +30,7 @@ public class Obderex_GameController : MonoBehaviour
 
 
     public float TransitionTime = 0.5f;
-    public float StartMovePos = Screen.width;
+    public float StartMovePos;
 
     public GameObject LoadMainMenu()
     {

@@ -89,6 +89,7 @@ public class Obderex_GameOver : MonoBehaviour
         // here keeps the next intro animating from full size.
         restartButton.transform.localScale = Vector3.one;
         quitButton.transform.localScale = Vector3.one;
+        nextPuzzleButton.transform.localScale = Vector3.one;
     }
 
     //Parameter to set if it can Continue or not, decided by GamePlay.cs

@@ -214,6 +214,9 @@ public class Obderex_SettingsMenu : MonoBehaviour
             return;
         }
         isSettingsOpen = true;
+        // A close still animating is stopped and its scales reset, so the open scales to full size.
+        iTween.Stop(SettingsMenuObject, true);
+        OnSettingsMenuCloseAnimFinished();
         SettingsMenuObject.SetActive(true);
         BlurBackground.SetActive(true);
         SettingsMenuOpenAnim();
@@ -476,6 +479,9 @@ public class Obderex_SettingsMenu : MonoBehaviour
     public void ShowPurchaseSuccessPopup()
     {
         print("Purchase Success");
+        // A popup still showing finishes on its own, so no animation starts from its partial scale.
+        if (PurchaseSuccessfulPopup.activeSelf)
+            return;
         coroutine = AnimPurchaseSuccessPopup();
         StartCoroutine(coroutine);
     }

@@ -33,6 +33,7 @@ public class Obderex_adsController_Applovin : MonoBehaviour
         else if (instance != this)
         {
             Destroy(gameObject);
+            return;
         }
 
         DontDestroyOnLoad(gameObject);
@@ -72,6 +73,9 @@ public class Obderex_adsController_Applovin : MonoBehaviour
     public bool returnLoaded = true;
     public bool returnSkipped = false;
     public bool returnIsOnline = true;
+
+    // Set when the user closes a rewarded video early, so its hiding grants no reward.
+    private bool rewardedClosedEarly;
 
     private void onAppLovinEventReceived(string ev)
     {
@@ -124,10 +128,12 @@ public class Obderex_adsController_Applovin : MonoBehaviour
         {
             Debug.Log("!ad \t- Reward Video Hidden");
 
-            if (OnVideoAdFinished != null)
+            if (OnVideoAdFinished != null && !rewardedClosedEarly)
             {
                 OnVideoAdFinished();
             }
+            rewardedClosedEarly = false;
+            LoadRewardedVideo();
         }
         else if (ev.Contains("DISPLAYEDBANNER"))
         {
@@ -173,6 +179,7 @@ public class Obderex_adsController_Applovin : MonoBehaviour
         else if (ev.Contains("USERCLOSEDEARLY"))
         {
             Debug.Log("!ad \t- Reward Video Closed Early");
+            rewardedClosedEarly = true;
 
             if (OnVideoAdAborted != null)
             {

@@ -20,6 +20,8 @@ public class RotateReminderScript : MonoBehaviour
     private void OnEnable()
     {
         hand.transform.localScale = Vector3.one;
+        // A previous run may have faded the reminder out before it was hidden.
+        GetComponent<CanvasGroup>().alpha = 1f;
         numAnimLoops = 0;
         HandScaleIn();
     }

@@ -53,6 +53,14 @@ public class iTween : MonoBehaviour
             Engine.Forget(tween);
     }
 
+    public static void Stop(GameObject target, bool includechildren)
+    {
+        Stop(target);
+        if (includechildren)
+            foreach (var child in target.transform.children.ToArray())
+                Stop(child.gameObject, true);
+    }
+
     public static void StopByName(string name)
     {
         foreach (var go in Engine.AllObjects())

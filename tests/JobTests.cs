@@ -187,6 +187,7 @@ public class JobTests : GameWorld
         Start();
         // Spend the ads preloaded at launch, so the game's own preloads show.
         AppLovin.ShowInterstitial();
+        AppLovin.NextRewardedEnd = "REWARDTIMEOUT";
         AppLovin.ShowRewardedInterstitial();
         PlayerPrefs.SetInt("HasPlayedtimer", 1);
         Click("Start");

@@ -163,6 +163,7 @@ public class RulesTests : GameWorld
     public void ContinueResumesUnlessTheVideoIsClosedEarly(bool noAds, bool offline, bool loaded, string end, bool resumed, bool played)
     {
         Play("squaresButton");
+        AppLovin.NextRewardedEnd = "REWARDTIMEOUT";
         if (!loaded) AppLovin.ShowRewardedInterstitial();
         AppLovin.NextRewardedEnd = end;
         int before = Output.Length;

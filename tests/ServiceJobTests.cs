@@ -72,6 +72,8 @@ public class ServiceJobTests : World
         finally { Obderex_adsController_Applovin.OnInterstitialClosed -= onClosed; }
         Assert.Equal(1, closed);
         Assert.False(ads.IsAnInterstitialPreloaded());
+        ads.ShowRewardedVideo();
+        Assert.True(ads.IsARewardVideoLoaded());
     }
 
     [Fact]
@@ -157,7 +159,7 @@ public class ServiceJobTests : World
     }
 
     [Fact]
-    public void DebugToolsWorkOnlyInDebugModeAndEditorOnlyElementsStayHidden()
+    public void DebugToolsWorkOnlyInDebugModeAndEditorOnlyElementsShowOnlyWhenTheControllerShowsThem()
     {
         Start();
         Obderex_Debug_Console.Log("quiet");
@@ -184,7 +186,15 @@ public class ServiceJobTests : World
         EditorOnlyController.instance.ToggleShow();
         Assert.True(EditorOnlyController.instance.ShowEditorOnlyElements);
         Assert.Contains("Found 1 Editor Only Objects", Output);
+        EditorOnly editorOnly = Find("EditorOnlyObject").GetComponent<EditorOnly>();
+        EditorOnlyController.instance.ToggleShow();
         Assert.Null(Find("EditorOnlyObject"));
+        editorOnly.ShowElement(true);
+        Assert.Null(Find("EditorOnlyObject"));
+        EditorOnlyController.instance.ToggleShow();
+        editorOnly.ShowElement(false);
+        editorOnly.ShowElement(true);
+        Assert.NotNull(Find("EditorOnlyObject"));
 
         ConsoleProDebug.LogToFilter("placed", "Blocks");
         Assert.Contains("placed\nCPAPI:{\"cmd\":\"Filter\" \"name\":\"Blocks\"}", Output);
@@ -247,11 +257,14 @@ public class ServiceJobTests : World
         Assert.Equal(180, Math.Abs(Angle(block)), 2);
         Wait(1);
         Assert.Equal(90, Angle(block), 2);
-        Assert.InRange(Find("RotateReminder").GetComponent<CanvasGroup>().alpha, 0.01f, 0.99f);
+        GameObject reminder = Find("RotateReminder");
+        Assert.InRange(reminder.GetComponent<CanvasGroup>().alpha, 0.01f, 0.99f);
         Assert.Equal(0, GamePlay.instance.lastInputTime);
         Wait(0.5f);
         Assert.Null(Find("RotateReminder"));
         Assert.InRange(GamePlay.instance.lastInputTime, 2.5f, Time.time);
+        reminder.SetActive(true);
+        Assert.Equal(1, reminder.GetComponent<CanvasGroup>().alpha);
     }
 
     [Fact]

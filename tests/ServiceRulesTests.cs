@@ -181,6 +181,7 @@ public class ServiceRulesTests : World
         Start();
         var ads = Obderex_adsController_Applovin.instance;
         ads.ShowInterstitial();
+        AppLovin.NextRewardedEnd = "REWARDTIMEOUT";
         ads.ShowRewardedVideo();
         Assert.False(ads.IsAnInterstitialPreloaded() || ads.IsARewardVideoLoaded());
         Find("ApplovinAdController").SendMessage("onAppLovinEventReceived", ev);

@@ -9,7 +9,8 @@ public static class AppLovin
     static string listener;
 
     /// <summary>How the next rewarded video ends: HIDDENREWARDED (watched to the end),
-    /// USERCLOSEDEARLY or REWARDTIMEOUT. Only a test sets it; it goes back to watched after use.</summary>
+    /// USERCLOSEDEARLY (then hidden) or REWARDTIMEOUT (never shown). Only a test sets it; it goes
+    /// back to watched after use.</summary>
     public static string NextRewardedEnd = "HIDDENREWARDED";
 
     /// <summary>Whether the banner is on the screen.</summary>
@@ -73,7 +74,8 @@ public static class AppLovin
             Send("VIDEOSTOPPED");
             Send("REWARDAPPROVED");
         }
-        Send(end);
+        else Send(end);
+        Send("HIDDENREWARDED");
     }
 
     public static void ShowAd(float x, float y)
