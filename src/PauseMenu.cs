@@ -480,6 +480,9 @@ public class PauseMenu : MonoBehaviour
 	public void ShowPurchaseSuccessPopup()
 	{
 		Debug.Log("Purchase Success");
+		// A popup still showing finishes on its own, so no animation starts from its partial scale.
+		if (PurchaseSuccessfulPopup.activeSelf)
+			return;
 
 		coroutine = AnimPurchaseSuccessPopup();
 		StartCoroutine(coroutine);
