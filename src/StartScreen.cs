@@ -18,7 +18,7 @@ public class StartScreen : MonoBehaviour
     public void UpdateProgress()
     {
         modesUnlocked = ProgressScript.modesUnlocked;
-        progressBarFill.fillAmount = (float)modesUnlocked / (float)totalModes;
+        progressBarFill.fillAmount = (float)modesUnlocked / totalModes;
         progressMadeText.text = string.Format("{0} / {1}", modesUnlocked, totalModes);
     }
 }
